@@ -1,0 +1,16 @@
+using System.Diagnostics;
+
+namespace PrivaNo.PaulBunyan
+{
+#pragma warning disable 108, 114, 628, 1591
+
+    public class PBLocs
+    {
+        public static StackFrame PBLoc()
+        {
+            return new StackFrame(true);
+        }
+    }
+
+#pragma warning restore 108, 114, 628, 1591
+}

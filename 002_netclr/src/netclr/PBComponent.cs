@@ -1,0 +1,101 @@
+using System;
+using System.Resources;
+
+namespace PrivaNo.PaulBunyan {
+    public partial class PBComponent
+    {
+        private unsafe CPBComponent* m_pbComponent;
+
+        public unsafe PBComponent(tagPB_COMPONENT* pcp, PBOption pbOption)
+        {
+            bool isEnabled = (pcp->fEnable == 0)? false : true ;
+            init(new string((char*)pcp), new string(pcp->pwszMessageKeyBase), isEnabled, pcp->ulExclude, pbOption) ;
+        }
+
+        public unsafe PBComponent(tagPB_COMPONENT* pcp)
+        {
+            bool isEnabled = (pcp->fEnable == 0)? false : true ;
+            init(new string((char*)pcp), new string(pcp->pwszMessageKeyBase), isEnabled, pcp->ulExclude, PBOption.ModuleDefault) ;
+        }
+
+        public unsafe PBComponent(PBComponent pcp, PBOption pbOption)
+        {
+            CPBComponent* cp = pcp.m_pbComponent;
+            bool isEnabled = (cp->fEnable == 0)? false : true ;
+            init(new string((char*)pcp.m_pbComponent), new string(cp->pwszMessageKeyBase), isEnabled, cp->ulExclude, pbOption) ;
+        }
+
+        public unsafe PBComponent(PBComponent pcp)
+        {
+            CPBComponent* cp = pcp.m_pbComponent;
+            bool isEnabled = (cp->fEnable == 0)? false : true ;
+            init(new string((char*)pcp.m_pbComponent), new string(cp->pwszMessageKeyBase), isEnabled, cp->ulExclude, PBOption.ModuleDefault) ;
+        }
+
+        public PBComponent(string ulNameStringId, ResourceManager hModule, string pwszMessageKey, bool blEnable, uint ulExclude, PBOption pbOption)
+        {
+            init(ulNameStringId, hModule, pwszMessageKey, blEnable, ulExclude, pbOption);
+        }
+
+        public PBComponent(string ulNameStringId, ResourceManager hModule, string pwszMessageKey, bool blEnable, uint ulExclude)
+        {
+            init(ulNameStringId, hModule, pwszMessageKey, blEnable, ulExclude, PBOption.ModuleDefault);
+        }
+
+        public PBComponent(string ulNameStringId, ResourceManager hModule, string pwszMessageKey, bool blEnable)
+        {
+            init(ulNameStringId, hModule, pwszMessageKey, blEnable, 0, PBOption.ModuleDefault);
+        }
+
+        public PBComponent(string ulNameStringId, ResourceManager hModule, string pwszMessageKey)
+        {
+            init(ulNameStringId, hModule, pwszMessageKey, true, 0, PBOption.ModuleDefault);
+        }
+
+        public PBComponent(string pwszName, string pwszMessageKey, bool blEnable, uint ulExclude, PBOption pbOption)
+        {
+            init(pwszName, pwszMessageKey, blEnable, ulExclude, pbOption);
+        }
+
+        public PBComponent(string pwszName, string pwszMessageKey, bool blEnable, uint ulExclude)
+        {
+            init(pwszName, pwszMessageKey, blEnable, ulExclude, PBOption.ModuleDefault);
+        }
+
+        public PBComponent(string pwszName, string pwszMessageKey, bool blEnable)
+        {
+            init(pwszName, pwszMessageKey, blEnable, 0, PBOption.ModuleDefault);
+        }
+
+        public PBComponent(string pwszName, string pwszMessageKey)
+        {
+            init(pwszName, pwszMessageKey, true, 0, PBOption.ModuleDefault);
+        }
+
+        public unsafe UInt32 SetExclude(UInt32 ulExclude)
+        {
+            return Module1.PBComponentSetExclude(m_pbComponent, ulExclude);
+        }
+
+        public unsafe UInt32 SetExclude()
+        {
+            return Module1.PBComponentSetExclude(m_pbComponent, 0);
+        }
+
+        public unsafe bool Enable(bool blEnable)
+        {
+            return (Module1.PBComponentEnable(m_pbComponent, blEnable? 1 : 0) == 0)? false : true;
+        }
+
+        public unsafe bool Enable()
+        {
+            return (Module1.PBComponentEnable(m_pbComponent, 1) == 0)? false : true;
+        }
+
+        public void Destroy()
+        {
+            System.GC.SuppressFinalize(this);
+            Finalize();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Resources;
+using System.Diagnostics;
+
+namespace PrivaNo.PaulBunyan {
+    public class PBLocs 
+    {
+        public static StackFrame PBLoc()
+        {
+            return new StackFrame(true);
+        }
+    }
+}

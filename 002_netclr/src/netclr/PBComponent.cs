@@ -8,28 +8,28 @@ namespace PrivaNo.PaulBunyan {
 
         public unsafe PBComponent(tagPB_COMPONENT* pcp, PBOption pbOption)
         {
-            bool isEnabled = (pcp->fEnable == 0)? false : true ;
-            init(new string((char*)pcp), new string(pcp->pwszMessageKeyBase), isEnabled, pcp->ulExclude, pbOption) ;
+            bool isEnabled = (pcp->blEnable == 0)? false : true ;
+            init(new string((char*)pcp), new string(pcp->pwszMessageKey), isEnabled, pcp->ulExclude, pbOption) ;
         }
 
         public unsafe PBComponent(tagPB_COMPONENT* pcp)
         {
-            bool isEnabled = (pcp->fEnable == 0)? false : true ;
-            init(new string((char*)pcp), new string(pcp->pwszMessageKeyBase), isEnabled, pcp->ulExclude, PBOption.ModuleDefault) ;
+            bool isEnabled = (pcp->blEnable == 0)? false : true ;
+            init(new string((char*)pcp), new string(pcp->pwszMessageKey), isEnabled, pcp->ulExclude, PBOption.ModuleDefault) ;
         }
 
         public unsafe PBComponent(PBComponent pcp, PBOption pbOption)
         {
             CPBComponent* cp = pcp.m_pbComponent;
-            bool isEnabled = (cp->fEnable == 0)? false : true ;
-            init(new string((char*)pcp.m_pbComponent), new string(cp->pwszMessageKeyBase), isEnabled, cp->ulExclude, pbOption) ;
+            bool isEnabled = (cp->blEnable == 0)? false : true ;
+            init(new string((char*)pcp.m_pbComponent), new string(cp->pwszMessageKey), isEnabled, cp->ulExclude, pbOption) ;
         }
 
         public unsafe PBComponent(PBComponent pcp)
         {
             CPBComponent* cp = pcp.m_pbComponent;
-            bool isEnabled = (cp->fEnable == 0)? false : true ;
-            init(new string((char*)pcp.m_pbComponent), new string(cp->pwszMessageKeyBase), isEnabled, cp->ulExclude, PBOption.ModuleDefault) ;
+            bool isEnabled = (cp->blEnable == 0)? false : true ;
+            init(new string((char*)pcp.m_pbComponent), new string(cp->pwszMessageKey), isEnabled, cp->ulExclude, PBOption.ModuleDefault) ;
         }
 
         public PBComponent(string ulNameStringId, ResourceManager hModule, string pwszMessageKey, bool blEnable, uint ulExclude, PBOption pbOption)
@@ -74,28 +74,28 @@ namespace PrivaNo.PaulBunyan {
 
         public unsafe UInt32 SetExclude(UInt32 ulExclude)
         {
-            return Module1.PBComponentSetExclude(m_pbComponent, ulExclude);
+            return Module1.PBSetComponentExclude(m_pbComponent, ulExclude);
         }
 
         public unsafe UInt32 SetExclude()
         {
-            return Module1.PBComponentSetExclude(m_pbComponent, 0);
+            return Module1.PBSetComponentExclude(m_pbComponent, 0);
         }
 
         public unsafe bool Enable(bool blEnable)
         {
-            return (Module1.PBComponentEnable(m_pbComponent, blEnable? 1 : 0) == 0)? false : true;
+            return (Module1.PBEnableComponent(m_pbComponent, blEnable? 1 : 0) == 0)? false : true;
         }
 
         public unsafe bool Enable()
         {
-            return (Module1.PBComponentEnable(m_pbComponent, 1) == 0)? false : true;
+            return (Module1.PBEnableComponent(m_pbComponent, 1) == 0)? false : true;
         }
 
         public void Destroy()
         {
             System.GC.SuppressFinalize(this);
-            Finalize();
+            release();
         }
     }
 }

@@ -9,14 +9,14 @@ namespace PrivaNo.PaulBunyan {
         public unsafe PBContext(PBContext pcx, PBOption pbOption)
         {
             CPBContext* cx = pcx.m_pbContext;
-            bool isEnabled = (cx->fEnable == 0)? false : true ;
+            bool isEnabled = (cx->blEnable == 0)? false : true ;
             init(new string((char*)cx), isEnabled, cx->ulExclude, pbOption) ;
         }
 
         public unsafe PBContext(PBContext pcx)
         {
             CPBContext* cx = pcx.m_pbContext;
-            bool isEnabled = (cx->fEnable == 0)? false : true ;
+            bool isEnabled = (cx->blEnable == 0)? false : true ;
             init(new string((char*)cx), isEnabled, cx->ulExclude, PBOption.ModuleDefault) ;
         }
 
@@ -62,28 +62,28 @@ namespace PrivaNo.PaulBunyan {
 
         public unsafe UInt32 SetExclude(UInt32 ulExclude)
         {
-            return Module1.PBContextSetExclude(m_pbContext, ulExclude);
+            return Module1.PBSetContextExclude(m_pbContext, ulExclude);
         }
 
         public unsafe UInt32 SetExclude()
         {
-            return Module1.PBContextSetExclude(m_pbContext, 0);
+            return Module1.PBSetContextExclude(m_pbContext, 0);
         }
 
         public unsafe bool Enable(bool blEnable)
         {
-            return (Module1.PBContextEnable(m_pbContext, blEnable? 1 : 0) == 0)? false : true;
+            return (Module1.PBEnableContext(m_pbContext, blEnable? 1 : 0) == 0)? false : true;
         }
 
         public unsafe bool Enable()
         {
-            return (Module1.PBContextEnable(m_pbContext, 1) == 0)? false : true;
+            return (Module1.PBEnableContext(m_pbContext, 1) == 0)? false : true;
         }
 
         public void Destroy()
         {
             System.GC.SuppressFinalize(this);
-            Finalize();
+            release();
         }
     }
 }

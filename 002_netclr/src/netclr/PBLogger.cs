@@ -33,22 +33,22 @@ namespace PrivaNo.PaulBunyan {
 
         public unsafe UInt32 SetExclude(UInt32 ulExclude)
         {
-            return Module1.PBLoggerSetExclude(m_pbLogger, ulExclude);
+            return Module1.PBSetLoggerExclude(m_pbLogger, ulExclude);
         }
 
         public unsafe UInt32 SetExclude()
         {
-            return Module1.PBLoggerSetExclude(m_pbLogger, 0);
+            return Module1.PBSetLoggerExclude(m_pbLogger, 0);
         }
 
         public unsafe bool Enable(bool blEnable)
         {
-            return (Module1.PBLoggerEnable(m_pbLogger, blEnable? 1 : 0) == 0)? false : true;
+            return (Module1.PBEnableLogger(m_pbLogger, blEnable? 1 : 0) == 0)? false : true;
         }
 
         public unsafe bool Enable()
         {
-            return (Module1.PBLoggerEnable(m_pbLogger, 1) == 0)? false : true;
+            return (Module1.PBEnableLogger(m_pbLogger, 1) == 0)? false : true;
         }
 
         public static int minitialize()
@@ -78,7 +78,7 @@ namespace PrivaNo.PaulBunyan {
         public void Destroy()
         {
             System.GC.SuppressFinalize(this);
-            Finalize();
+            release();
         }
     }
 }

@@ -30,7 +30,7 @@ namespace PrivaNo.PaulBunyan {
         public void Destroy()
         {
             System.GC.SuppressFinalize(this);
-            Finalize();
+            release();
         }
     }
 }

@@ -161,44 +161,32 @@ namespace PrivaNo.PaulBunyan
 
         public static uint PBSetComponentExclude(CPBComponent* pcp, uint ulExclude)
         {
-            uint ulPrevious = pcp->ulExclude;
-            pcp->ulExclude = ulExclude;
-            return ulPrevious;
+            return Swap(ref pcp->ulExclude, ulExclude);
         }
 
         public static int PBEnableComponent(CPBComponent* pcp, int blEnable)
         {
-            int blPrevious = pcp->blEnable;
-            pcp->blEnable = blEnable;
-            return blPrevious;
+            return Swap(ref pcp->blEnable, blEnable);
         }
 
         public static uint PBSetContextExclude(CPBContext* pcx, uint ulExclude)
         {
-            uint ulPrevious = pcx->ulExclude;
-            pcx->ulExclude = ulExclude;
-            return ulPrevious;
+            return Swap(ref pcx->ulExclude, ulExclude);
         }
 
         public static int PBEnableContext(CPBContext* pcx, int blEnable)
         {
-            int blPrevious = pcx->blEnable;
-            pcx->blEnable = blEnable;
-            return blPrevious;
+            return Swap(ref pcx->blEnable, blEnable);
         }
 
         public static uint PBSetLoggerExclude(CPBLogger* plgr, uint ulExclude)
         {
-            uint ulPrevious = plgr->ulExclude;
-            plgr->ulExclude = ulExclude;
-            return ulPrevious;
+            return Swap(ref plgr->ulExclude, ulExclude);
         }
 
         public static int PBEnableLogger(CPBLogger* plgr, int blEnable)
         {
-            int blPrevious = plgr->blEnable;
-            plgr->blEnable = blEnable;
-            return blPrevious;
+            return Swap(ref plgr->blEnable, blEnable);
         }
 
         public static void PBSetDefaultComponent(tagPB_COMPONENT* pcp, int iOption)
@@ -255,6 +243,13 @@ namespace PrivaNo.PaulBunyan
             foreach (int iThread in new List<int>(threadDefaults.Keys))
                 if (threadDefaults[iThread] == p)
                     threadDefaults.Remove(iThread);
+        }
+
+        private static T Swap<T>(ref T field, T value)
+        {
+            T previous = field;
+            field = value;
+            return previous;
         }
 
         private static void Copy(char* pwszTarget, string pwszSource)

@@ -167,4 +167,10 @@ public class PBTests
         string output = Capture(() => PBUtil.Log(PBMessageType.Error, "cannot open {0} ({1})", "payroll.ini", 2));
         Assert.Equal($"Error [/] PBTests.cs({line}): cannot open payroll.ini (2)\n", output);
     }
+
+    [Fact]
+    public void PBLocNamesTheCallingFile()
+    {
+        Assert.Equal("PBTests.cs", Path.GetFileName(PBLocs.PBLoc().GetFileName()));
+    }
 }

@@ -8,7 +8,7 @@ namespace PrivaNo.PaulBunyan
     {
         public static StackFrame PBLoc()
         {
-            return new StackFrame(true);
+            return new StackFrame(1, true);
         }
     }
 

@@ -153,8 +153,6 @@ namespace PrivaNo.PaulBunyan
 
         public static void PBFreeScopeLogger(CPBScopeLogger* psl)
         {
-            if (psl == null)
-                return;
             PBLog(psl->pLogger, psl->msgType, new string(psl->pwszFile), psl->ulLine, "Leaving " + new string(psl->pwszScope));
             NativeMemory.Free(psl);
         }

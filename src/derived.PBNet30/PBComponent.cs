@@ -10,12 +10,12 @@ namespace PrivaNo.PaulBunyan
 
         public unsafe PBComponent(tagPB_COMPONENT* pcp, PBOption pbOption)
         {
-            init(new string((char *)pcp), new string((char *)((byte *)pcp + 128)), (pcp->blEnable != 0), pcp->ulExclude, pbOption);
+            init(new string(pcp->pwszName), new string(pcp->pwszMessageKey), (pcp->blEnable != 0), pcp->ulExclude, pbOption);
         }
 
         public unsafe PBComponent(tagPB_COMPONENT* pcp)
         {
-            init(new string((char*)pcp), new string((char*)((byte*)pcp + 128)), (pcp->blEnable != 0), pcp->ulExclude, PBOption.ModuleDefault);
+            init(new string(pcp->pwszName), new string(pcp->pwszMessageKey), (pcp->blEnable != 0), pcp->ulExclude, PBOption.ModuleDefault);
         }
 
         public unsafe PBComponent(PBComponent pcp, PBOption pbOption)

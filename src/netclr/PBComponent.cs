@@ -9,27 +9,27 @@ namespace PrivaNo.PaulBunyan {
         public unsafe PBComponent(tagPB_COMPONENT* pcp, PBOption pbOption)
         {
             bool isEnabled = (pcp->blEnable == 0)? false : true ;
-            init(new string((char*)pcp), new string(pcp->pwszMessageKey), isEnabled, pcp->ulExclude, pbOption) ;
+            init(new string(pcp->pwszName), new string(pcp->pwszMessageKey), isEnabled, pcp->ulExclude, pbOption) ;
         }
 
         public unsafe PBComponent(tagPB_COMPONENT* pcp)
         {
             bool isEnabled = (pcp->blEnable == 0)? false : true ;
-            init(new string((char*)pcp), new string(pcp->pwszMessageKey), isEnabled, pcp->ulExclude, PBOption.ModuleDefault) ;
+            init(new string(pcp->pwszName), new string(pcp->pwszMessageKey), isEnabled, pcp->ulExclude, PBOption.ModuleDefault) ;
         }
 
         public unsafe PBComponent(PBComponent pcp, PBOption pbOption)
         {
             CPBComponent* cp = pcp.m_pbComponent;
             bool isEnabled = (cp->blEnable == 0)? false : true ;
-            init(new string((char*)pcp.m_pbComponent), new string(cp->pwszMessageKey), isEnabled, cp->ulExclude, pbOption) ;
+            init(new string(cp->pwszName), new string(cp->pwszMessageKey), isEnabled, cp->ulExclude, pbOption) ;
         }
 
         public unsafe PBComponent(PBComponent pcp)
         {
             CPBComponent* cp = pcp.m_pbComponent;
             bool isEnabled = (cp->blEnable == 0)? false : true ;
-            init(new string((char*)pcp.m_pbComponent), new string(cp->pwszMessageKey), isEnabled, cp->ulExclude, PBOption.ModuleDefault) ;
+            init(new string(cp->pwszName), new string(cp->pwszMessageKey), isEnabled, cp->ulExclude, PBOption.ModuleDefault) ;
         }
 
         public PBComponent(string ulNameStringId, ResourceManager hModule, string pwszMessageKey, bool blEnable, uint ulExclude, PBOption pbOption)

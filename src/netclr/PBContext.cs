@@ -10,14 +10,14 @@ namespace PrivaNo.PaulBunyan {
         {
             CPBContext* cx = pcx.m_pbContext;
             bool isEnabled = (cx->blEnable == 0)? false : true ;
-            init(new string((char*)cx), isEnabled, cx->ulExclude, pbOption) ;
+            init(new string(cx->pwszName), isEnabled, cx->ulExclude, pbOption) ;
         }
 
         public unsafe PBContext(PBContext pcx)
         {
             CPBContext* cx = pcx.m_pbContext;
             bool isEnabled = (cx->blEnable == 0)? false : true ;
-            init(new string((char*)cx), isEnabled, cx->ulExclude, PBOption.ModuleDefault) ;
+            init(new string(cx->pwszName), isEnabled, cx->ulExclude, PBOption.ModuleDefault) ;
         }
 
         public PBContext(string ulNameStringId, ResourceManager hModule, bool blEnable, uint ulExclude, PBOption pbOption)

@@ -47,9 +47,7 @@ namespace PrivaNo.PaulBunyan
 
         public unsafe bool Enable(bool blEnable)
         {
-            int iRetVal = Module1.PBEnableLogger(m_pbLogger, blEnable?1:0);
-
-            return iRetVal != 0;
+            return Module1.PBEnableLogger(m_pbLogger, blEnable?1:0) != 0;
         }
 
         public unsafe bool Enable()

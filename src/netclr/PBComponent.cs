@@ -8,28 +8,24 @@ namespace PrivaNo.PaulBunyan {
 
         public unsafe PBComponent(tagPB_COMPONENT* pcp, PBOption pbOption)
         {
-            bool isEnabled = (pcp->blEnable == 0)? false : true ;
-            init(new string(pcp->pwszName), new string(pcp->pwszMessageKey), isEnabled, pcp->ulExclude, pbOption) ;
+            init(new string(pcp->pwszName), new string(pcp->pwszMessageKey), pcp->blEnable != 0, pcp->ulExclude, pbOption) ;
         }
 
         public unsafe PBComponent(tagPB_COMPONENT* pcp)
         {
-            bool isEnabled = (pcp->blEnable == 0)? false : true ;
-            init(new string(pcp->pwszName), new string(pcp->pwszMessageKey), isEnabled, pcp->ulExclude, PBOption.ModuleDefault) ;
+            init(new string(pcp->pwszName), new string(pcp->pwszMessageKey), pcp->blEnable != 0, pcp->ulExclude, PBOption.ModuleDefault) ;
         }
 
         public unsafe PBComponent(PBComponent pcp, PBOption pbOption)
         {
             CPBComponent* cp = pcp.m_pbComponent;
-            bool isEnabled = (cp->blEnable == 0)? false : true ;
-            init(new string(cp->pwszName), new string(cp->pwszMessageKey), isEnabled, cp->ulExclude, pbOption) ;
+            init(new string(cp->pwszName), new string(cp->pwszMessageKey), cp->blEnable != 0, cp->ulExclude, pbOption) ;
         }
 
         public unsafe PBComponent(PBComponent pcp)
         {
             CPBComponent* cp = pcp.m_pbComponent;
-            bool isEnabled = (cp->blEnable == 0)? false : true ;
-            init(new string(cp->pwszName), new string(cp->pwszMessageKey), isEnabled, cp->ulExclude, PBOption.ModuleDefault) ;
+            init(new string(cp->pwszName), new string(cp->pwszMessageKey), cp->blEnable != 0, cp->ulExclude, PBOption.ModuleDefault) ;
         }
 
         public PBComponent(string ulNameStringId, ResourceManager hModule, string pwszMessageKey, bool blEnable, uint ulExclude, PBOption pbOption)
@@ -84,12 +80,12 @@ namespace PrivaNo.PaulBunyan {
 
         public unsafe bool Enable(bool blEnable)
         {
-            return (Module1.PBEnableComponent(m_pbComponent, blEnable? 1 : 0) == 0)? false : true;
+            return Module1.PBEnableComponent(m_pbComponent, blEnable? 1 : 0) != 0;
         }
 
         public unsafe bool Enable()
         {
-            return (Module1.PBEnableComponent(m_pbComponent, 1) == 0)? false : true;
+            return Module1.PBEnableComponent(m_pbComponent, 1) != 0;
         }
 
         public void Destroy()

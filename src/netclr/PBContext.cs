@@ -9,15 +9,13 @@ namespace PrivaNo.PaulBunyan {
         public unsafe PBContext(PBContext pcx, PBOption pbOption)
         {
             CPBContext* cx = pcx.m_pbContext;
-            bool isEnabled = (cx->blEnable == 0)? false : true ;
-            init(new string(cx->pwszName), isEnabled, cx->ulExclude, pbOption) ;
+            init(new string(cx->pwszName), cx->blEnable != 0, cx->ulExclude, pbOption) ;
         }
 
         public unsafe PBContext(PBContext pcx)
         {
             CPBContext* cx = pcx.m_pbContext;
-            bool isEnabled = (cx->blEnable == 0)? false : true ;
-            init(new string(cx->pwszName), isEnabled, cx->ulExclude, PBOption.ModuleDefault) ;
+            init(new string(cx->pwszName), cx->blEnable != 0, cx->ulExclude, PBOption.ModuleDefault) ;
         }
 
         public PBContext(string ulNameStringId, ResourceManager hModule, bool blEnable, uint ulExclude, PBOption pbOption)
@@ -72,12 +70,12 @@ namespace PrivaNo.PaulBunyan {
 
         public unsafe bool Enable(bool blEnable)
         {
-            return (Module1.PBEnableContext(m_pbContext, blEnable? 1 : 0) == 0)? false : true;
+            return Module1.PBEnableContext(m_pbContext, blEnable? 1 : 0) != 0;
         }
 
         public unsafe bool Enable()
         {
-            return (Module1.PBEnableContext(m_pbContext, 1) == 0)? false : true;
+            return Module1.PBEnableContext(m_pbContext, 1) != 0;
         }
 
         public void Destroy()

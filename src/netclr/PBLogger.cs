@@ -43,12 +43,12 @@ namespace PrivaNo.PaulBunyan {
 
         public unsafe bool Enable(bool blEnable)
         {
-            return (Module1.PBEnableLogger(m_pbLogger, blEnable? 1 : 0) == 0)? false : true;
+            return Module1.PBEnableLogger(m_pbLogger, blEnable? 1 : 0) != 0;
         }
 
         public unsafe bool Enable()
         {
-            return (Module1.PBEnableLogger(m_pbLogger, 1) == 0)? false : true;
+            return Module1.PBEnableLogger(m_pbLogger, 1) != 0;
         }
 
         public static int minitialize()
